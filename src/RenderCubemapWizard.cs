@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no fields; its only method takes no action.
+/// </summary>
+public class RenderCubemapWizard : MonoBehaviour {
+
+	void start () {
+	
+	}
+}

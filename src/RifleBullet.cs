@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class RifleBullet : MonoBehaviour
+{
+	public float speed;
+	public GameObject ImpactFX;
+	void Start ()
+	{
+	
+	}
+
+	void OnCollisionEnter (Collision other)
+	{
+		Instantiate (ImpactFX, transform.position, transform.rotation);
+		Destroy (this.gameObject);
+		Debug.Log ("Bullet impact!");
+	}
+	/// <summary>
+	/// Inside FixedUpdate Time.deltaTime equals the fixed step, so speed is units per second.
+	/// </summary>
+	void FixedUpdate ()
+	{
+		transform.position += transform.forward * Time.deltaTime * speed;
+	}
+}

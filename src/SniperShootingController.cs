@@ -1,0 +1,109 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
+using UnityStandardAssets.Characters.FirstPerson;
+
+
+[ExecuteInEditMode]
+public class SniperShootingController : MonoBehaviour
+{
+	private bool IsShooting;
+	private CharacterController PlayerMotion;
+	private FirstPersonController PlayerController;
+	private Transform self;
+
+	private string AmmoHUDFormat = "{000}";
+	private float FillSave = 0.166f;
+
+	public GameObject BulletPrefab;
+	private AudioSource ShootingFX;
+	private AudioSource EmptyGunFX;
+	private Transform bulletSpawn;
+	private Image ClipMeter;
+	private Text AmmoHUD;
+	public float FireRate = 0.5f;
+
+	/// <summary>
+	/// Range limits only the inspector slider; Update clamps values below zero but not above.
+	/// </summary>
+	[Range (0, 30)]
+	public int AmmoMeter;
+	[Range (0, 6)]
+	public int ClipAmount;
+
+	private float nextFire;
+
+	// Use this for initialization
+	void Start ()
+	{
+		IsShooting = false;
+
+		PlayerController = GameObject.Find ("Player").GetComponent<FirstPersonController> ();
+		PlayerMotion = GameObject.Find ("Player").GetComponent <CharacterController> ();
+		self = transform;
+		ShootingFX = GameObject.Find ("Sniper Sound").GetComponent<AudioSource> ();
+		EmptyGunFX = GameObject.Find ("Empty Sniper").GetComponent<AudioSource> ();
+		bulletSpawn = transform.FindChild ("SniperBulletSpawn");
+		ClipMeter = transform.FindChild ("SniperWeaponCanvas").FindChild ("SniperWeaponClipFrame").FindChild ("SniperWeaponClipFill").GetComponent<Image> ();
+		AmmoHUD = GameObject.Find ("AmmoSlot1Meter").GetComponent<Text> ();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		AmmoHUDFormat = AmmoMeter.ToString ();
+		AmmoHUD.text = AmmoHUDFormat;
+
+		// Six rounds at 0.166 give 6 * 0.166 = 0.996, so a full clip leaves the meter just short
+		// of 1.
+		ClipMeter.fillAmount = ClipAmount * FillSave;
+		
+		if (AmmoMeter < 0) {
+			AmmoMeter = 0;
+		}
+		if (ClipAmount < 0) {
+			ClipAmount = 0;
+		}
+		if (ClipAmount == 6 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
+			EmptyGunFX.Play ();
+		}
+		if (ClipAmount < 6 && AmmoMeter > 0 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
+			// Moves spares one at a time until the clip holds 6 or spares run out: clip 2, spares
+			// 3 gives clip 5, spares 0.
+			while (ClipAmount < 6 && AmmoMeter > 0) {
+				ClipAmount += 1;
+				AmmoMeter -= 1;
+				ClipMeter.fillAmount = ClipAmount * FillSave;
+			}
+		}
+		// Runs after the reload, so taking the last spares also plays this sound.
+		if (AmmoMeter == 0 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
+			EmptyGunFX.Play ();
+		}
+		if (CrossPlatformInputManager.GetButtonDown ("Fire1")) {
+			IsShooting = true;
+		} else {
+			IsShooting = false;
+		}
+		// One shot per press, spaced at least FireRate seconds apart.
+		if (CrossPlatformInputManager.GetButtonDown ("Fire1") && Time.time > nextFire) {
+			nextFire = Time.time + FireRate;
+			HeavyWeaponShooting ();
+		}
+	}
+	
+	public void HeavyWeaponShooting ()
+	{
+		// 0 + FillSave - FillSave evaluates to 0, so this tests fillAmount > 0.
+		if (ClipMeter.fillAmount > 0 + FillSave - FillSave) {
+			ShootingFX.Play ();
+			
+			Instantiate (BulletPrefab, bulletSpawn.position, bulletSpawn.rotation); 
+			ClipMeter.fillAmount -= FillSave;
+			ClipAmount -= 1;
+		}
+		if (ClipMeter.fillAmount == 0 + FillSave - FillSave) {
+			EmptyGunFX.Play ();
+		}
+	}
+}
