@@ -59,4 +59,13 @@ public abstract class SceneTest
 		Add<Image>("HealthBarFill");
 		return p.AddComponent<PlayerHealth>();
 	}
+
+	// An enemy with its health bar and a solid box.
+	protected static EnemyHealth Foe(Vector3 at)
+	{
+		var foe = Obj("Foe", at, tag: "Enemy");
+		Add<Image>("enemyCanvas/EnemyHealthBarFrame/EnemyHealthBarFill", at, foe);
+		Box(foe);
+		return foe.AddComponent<EnemyHealth>();
+	}
 }
