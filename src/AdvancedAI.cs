@@ -329,6 +329,9 @@ public class AdvancedAI : MonoBehaviour
             if (Vector3.Distance(Target.transform.position, transform.position) < KamikazeDistance)
             {
                 state = State.IDLE;
+                // The enemy is spent: both coroutines stop, so Chase and EnemyTypeEnum cannot
+                // both explode it in this frame.
+                alive = false;
                 // Destroy is deferred to the end of the frame, so the explosion and the player
                 // damage below still run this frame.
                 Destroy(gameObject);
