@@ -44,7 +44,7 @@ static class Program
 		health.EnemyCurHealth = 40;
 		Box (e, 1);
 		// The detection radius.
-		Box (e, 14, true);
+		Box (e, 30, true);
 		var ai = e.AddComponent<AdvancedAI> ();
 		ai.EnemyVariant = variant;
 		ai.WIndex = 1;
@@ -59,7 +59,6 @@ static class Program
 	{
 		float seconds = args.Length > 0 ? float.Parse (args [0]) : 60;
 		Engine.Reset ();
-		Application.loadedLevelName = "Derelict_Survival_1";
 
 		// Prefabs, parked under an inactive holder.
 		var prefabs = Make ("Prefabs");

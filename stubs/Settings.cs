@@ -94,7 +94,11 @@ namespace UnityEngine
 
 		public static int GetInt (string key) => Values.TryGetValue (key, out var v) ? v : 0;
 		public static void SetInt (string key, int value) => Values [key] = value;
-		public static void Save () => File.WriteAllLines (path, Values.Select (kv => kv.Key + "=" + kv.Value));
+		public static void Save ()
+		{
+			Directory.CreateDirectory (Path.GetDirectoryName (Path.GetFullPath (path)));
+			File.WriteAllLines (path, Values.Select (kv => kv.Key + "=" + kv.Value));
+		}
 
 		internal static void Reset () => values = null;
 	}
