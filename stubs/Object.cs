@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static bool operator != (Object a, Object b) => !(a == b);
 		public override bool Equals (object o) => ReferenceEquals (this, o);
 		public override int GetHashCode () => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode (this);
-		public override string ToString () => name;
 
 		internal Object Copy () => (Object)MemberwiseClone ();
 

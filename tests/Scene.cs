@@ -7,13 +7,15 @@ using UnityStandardAssets.Characters.FirstPerson;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 // Builds small scenes for the tests; each test starts from an empty scene.
-public abstract class SceneTest
+public abstract class SceneTest : IDisposable
 {
 	protected SceneTest()
 	{
 		Engine.Reset();
 		PlayerPrefs.path = Path.GetTempFileName();
 	}
+
+	public void Dispose() => File.Delete(PlayerPrefs.path);
 
 	// An object at a path of children under root (made where missing), or a root object.
 	protected static GameObject Obj(string path, Vector3 at = default, GameObject root = null, string tag = "Untagged")
