@@ -61,7 +61,7 @@ namespace UnityEngine
 			PlayerPrefs.Reset ();
 		}
 
-		internal static IEnumerable<GameObject> Active () => scene.Where (g => g.activeInHierarchy).ToList ();
+		internal static IEnumerable<GameObject> Active () => scene.Where (g => g.activeInHierarchy);
 
 		static List<Behaviour> Behaviours () => Active ().SelectMany (g => g.components.OfType<Behaviour> ()).ToList ();
 
