@@ -55,9 +55,7 @@ public class EnemyTests : SceneTest
 	{
 		var ai = Ai(AdvancedAI.EnemyType.Shooter, out var player);
 		var turret = Add<ScoutWeapon>("BODY/TURRET", Vector3.up * 2, ai.gameObject);
-		var holder = Obj("Prefabs");
-		holder.SetActive(false);
-		turret.BulletPrefab = Obj("Shot", default, holder);
+		turret.BulletPrefab = Prefab("Shot");
 		Step();
 		Approach(ai, player, 1);
 		Assert.False(turret.enabled);
@@ -76,9 +74,7 @@ public class EnemyTests : SceneTest
 	public void KamikazeExplodesOnThePlayerOnce()
 	{
 		var ai = Ai(AdvancedAI.EnemyType.Kamikaze, out var player);
-		var holder = Obj("Prefabs");
-		holder.SetActive(false);
-		ai.ExplosionEffect = Obj("Boom", default, holder);
+		ai.ExplosionEffect = Prefab("Boom");
 		Step();
 		Approach(ai, player, 3);
 		Assert.Equal(100, player.CurHealth);
@@ -185,9 +181,7 @@ public class EnemyTests : SceneTest
 	{
 		var foe = Foe(Vector3.zero);
 		(foe.RifleHealthDamage, foe.SniperHealthDamage, foe.HeavyHealthDamage) = (10, 20, 30);
-		var holder = Obj("Prefabs");
-		holder.SetActive(false);
-		foe.DeathEffect = Obj("Wreck", default, holder);
+		foe.DeathEffect = Prefab("Wreck");
 		var explosion = Add<AudioSource>("Enemy Explosion");
 		Add<Canvas>("SurvivalModeUI");
 		SurvivalModeRules.CurrentScore = 0;

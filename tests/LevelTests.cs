@@ -111,16 +111,14 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void ItemSpawnDropsAnItemAtOnceThenEveryRespawnTime()
 	{
-		var holder = Obj("Prefabs");
-		holder.SetActive(false);
 		var spawn = Add<ItemSpawn>("Spawn", new Vector3(1, 2, 3));
-		(spawn.Items, spawn.RespawnTime) = (new[] { Obj("Item", default, holder) }, 1);
+		(spawn.Items, spawn.RespawnTime) = (new[] { Prefab("Item") }, 1);
 		Step();
 		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("Item(Clone)").transform.position);
 		Step(3);
-		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Item(Clone)");
+		Assert.Equal(1, Count("Item(Clone)"));
 		Step();
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Item(Clone)"));
+		Assert.Equal(2, Count("Item(Clone)"));
 	}
 
 	[Theory]

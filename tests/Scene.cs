@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -61,6 +62,16 @@ public abstract class SceneTest : IDisposable
 		Add<Image>("HealthBarFill");
 		return p.AddComponent<PlayerHealth>();
 	}
+
+	// An object parked under an inactive holder, as a prefab is.
+	protected static GameObject Prefab(string name, string tag = "Untagged")
+	{
+		var holder = Obj("Prefabs");
+		holder.SetActive(false);
+		return Obj(name, default, holder, tag);
+	}
+
+	protected static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == name);
 
 	// An enemy with its health bar and a solid box.
 	protected static EnemyHealth Foe(Vector3 at)

@@ -51,11 +51,9 @@ public class SurvivalTests : SceneTest
 		Add<Text>("Panel/Waves/WaveCount", default, enemies);
 		Obj("LeechSpawn", Vector3.right * 9, tag: "LeechEnemySpawn");
 		Obj("ShooterSpawn", Vector3.right * -9, tag: "ShooterEnemySpawn");
-		var holder = Obj("Prefabs");
-		holder.SetActive(false);
 		var rules = enemies.AddComponent<SurvivalModeRules>();
-		rules.LeechEnemy = Obj("Leech", default, holder, "Enemy");
-		rules.ShooterEnemy = Obj("Shooter", default, holder, "Enemy");
+		rules.LeechEnemy = Prefab("Leech", "Enemy");
+		rules.ShooterEnemy = Prefab("Shooter", "Enemy");
 		rules.GraceTime = 1;
 		return rules;
 	}
@@ -148,10 +146,8 @@ public class SurvivalTests : SceneTest
 	[Fact]
 	public void SurvivalItemSpawnWaitsForAnEmptyField()
 	{
-		var holder = Obj("Prefabs");
-		holder.SetActive(false);
 		var spawn = Add<SurvivalItemSpawn>("Spawn");
-		(spawn.Items, spawn.RespawnTime) = (new[] { Obj("Item", default, holder) }, 1);
+		(spawn.Items, spawn.RespawnTime) = (new[] { Prefab("Item") }, 1);
 		var foe = Obj("Foe", tag: "Enemy");
 		Step(8);
 		Assert.Null(GameObject.Find("Item(Clone)"));
@@ -159,6 +155,6 @@ public class SurvivalTests : SceneTest
 		Step(2);
 		Assert.True(GameObject.Find("Item(Clone)"));
 		Step(3);
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Item(Clone)"));
+		Assert.Equal(2, Count("Item(Clone)"));
 	}
 }

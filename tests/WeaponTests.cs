@@ -34,14 +34,10 @@ public class WeaponTests : SceneTest
 		gun.AddComponent<Animation>();
 		Obj(k.spawn, Vector3.forward, gun);
 		Add<Image>(k.meter, default, gun);
-		var holder = Obj("Prefabs");
-		holder.SetActive(false);
 		dynamic c = k.add(gun);
-		c.BulletPrefab = Obj("Shot", default, holder);
+		c.BulletPrefab = Prefab("Shot");
 		return c;
 	}
-
-	static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == name);
 
 	static bool Playing(string name) => GameObject.Find(name).GetComponent<AudioSource>().isPlaying;
 
@@ -85,9 +81,7 @@ public class WeaponTests : SceneTest
 	{
 		Add<AudioSource>("cannon sound");
 		var spawn = Obj("FirstPersonCharacter/CannonHolder/standard_cannon/BulletSpawn", new Vector3(0, 1, 2), Rig());
-		var holder = Obj("Prefabs");
-		holder.SetActive(false);
-		Add<ShootingController>("Cannon").BulletPrefab = Obj("Shot", default, holder);
+		Add<ShootingController>("Cannon").BulletPrefab = Prefab("Shot");
 		Step();
 		Press("Fire1");
 		Assert.Equal(new Vector3(0, 1, 2), GameObject.Find("Shot(Clone)").transform.position);
@@ -149,9 +143,7 @@ public class WeaponTests : SceneTest
 	[Fact]
 	public void BulletsFlyForwardAndLeaveTheirEffectOnImpact()
 	{
-		var holder = Obj("Prefabs");
-		holder.SetActive(false);
-		var fx = Obj("FX", default, holder);
+		var fx = Prefab("FX");
 		dynamic[] shots = { Add<RifleBullet>("R"), Add<HeavyBullet>("H", Vector3.right * 3), Add<AIRifleBullet>("A", Vector3.right * 6), Add<SniperBullet>("S", Vector3.right * 9) };
 		shots[0].ImpactFX = shots[2].ImpactFX = fx;
 		shots[1].DetonationFX = fx;
@@ -164,7 +156,7 @@ public class WeaponTests : SceneTest
 		Step();
 		Assert.Equal(Vector3.right * 9 + Vector3.forward, shots[3].transform.position);
 		Step(2);
-		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "FX(Clone)"));
+		Assert.Equal(3, Count("FX(Clone)"));
 		Assert.Equal(Vector3.forward * 3, GameObject.Find("FX(Clone)").transform.position);
 		Assert.All(shots, shot => Assert.False((bool)shot));
 	}
