@@ -35,8 +35,6 @@ public class kamikaze : MonoBehaviour {
 	}
 	
 	void Attack(){
-		float distance = Vector3.Distance(target.transform.position, transform.position);
-		
 		//we find a player target to kill
 		
 		if(GameObject.Find("Player")){
@@ -44,6 +42,7 @@ public class kamikaze : MonoBehaviour {
 			target = go;
 		}
 		
+		float distance = Vector3.Distance(target.transform.position, transform.position);
 		Vector3 dir = (target.transform.position - transform.position).normalized;
 		float direction = Vector3.Dot(dir, transform.forward);
 		// A positive dot product means the target is somewhere in front of this object's forward

@@ -163,11 +163,13 @@ public class EnemyTests : SceneTest
 	[Fact]
 	public void KamikazeStrikesOnlyCloseInFront()
 	{
-		var player = Player(Vector3.forward * -2);
+		// The target set in the inspector is close in front, the player farther: the player's distance counts.
+		var player = Player(Vector3.forward * 3);
 		var bomber = Add<kamikaze>("Kamikaze");
-		bomber.target = player.gameObject;
+		bomber.target = Obj("Dummy", Vector3.forward);
 		Step();
-		player.transform.position = Vector3.forward * 3;
+		Assert.Equal(100, player.CurHealth);
+		player.transform.position = Vector3.forward * -2;
 		Step(8);
 		Assert.Equal(100, player.CurHealth);
 		player.transform.position = Vector3.forward * 2;
