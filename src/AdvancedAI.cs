@@ -33,9 +33,9 @@ public class AdvancedAI : MonoBehaviour
     public int WIndex;
 
     //Auto determine which enemy type it is
-    private EnemyType Shooter;
-    private EnemyType Kamizake;
-    private EnemyType BloodSucker;
+    private EnemyType? Shooter;
+    private EnemyType? Kamizake;
+    private EnemyType? BloodSucker;
 
     //Distances and various other characteristics set for enemy
     public int ShootingDistance = 0;

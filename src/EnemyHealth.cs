@@ -24,6 +24,8 @@ public class EnemyHealth : MonoBehaviour
     public int BlastDetectionRadius;
 
     private int SurvivalScore;
+    //Set once the death branch has run
+    private bool dead;
 
     public int RifleHealthDamage;
     public int SniperHealthDamage;
@@ -84,8 +86,9 @@ public class EnemyHealth : MonoBehaviour
         {
             healthBar.color = new Color32(174, 112, 112, 255);
         }
-        if (EnemyCurHealth <= 0.0f)
+        if (EnemyCurHealth <= 0.0f && !dead)
         {
+            dead = true;
             if (GameObject.Find("SurvivalModeUI"))
             {
                 // Score is only counted while a SurvivalModeUI object exists in the scene.

@@ -129,7 +129,7 @@ public class EnemySight : MonoBehaviour {
             else
                 alive = false;
 
-            // Update sets CHASE or PATROL every frame, which replaces any other state set earlier.
+            // Update sets CHASE every frame in range; leaving range turns a chase into INVESTIGATE.
             if (Vector3.Distance(Player.transform.position, self.position) < MaxDetectionDistance)
             {
                 Target = Player.transform;
@@ -139,7 +139,8 @@ public class EnemySight : MonoBehaviour {
             }
             else
             {
-                state = State.PATROL;
+                if (state == State.CHASE)
+                    state = State.INVESTIGATE;
                 // Chase reads Target, so it must only run in frames where this branch did not
                 // clear it. Coroutines resume after Update, which keeps them in step.
                 Target = null;

@@ -3,10 +3,11 @@ using UnityEngine;
 public class NextLevel : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider other) {
-		int CurrentSceneIndex = Application.loadedLevel;
-		// This fires for any entering collider, not only the Player. A scene must exist at build
-		// index current+1.
-		Application.LoadLevel(CurrentSceneIndex+1);
+		if(other.gameObject.tag == "Player"){
+			int CurrentSceneIndex = Application.loadedLevel;
+			// A scene must exist at build index current+1.
+			Application.LoadLevel(CurrentSceneIndex+1);
+		}
 
 	}
 }

@@ -77,7 +77,7 @@ public class RifleShootingController : MonoBehaviour
 				ClipMeter.fillAmount = ClipAmount * FillSave;
 			}
 		}
-		if (AmmoMeter == 0 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
+		else if (AmmoMeter == 0 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
 			EmptyGunFX.Play ();
 		}
 		if (CrossPlatformInputManager.GetButtonDown ("Fire1")) {

@@ -7,6 +7,7 @@ public class ShootingController : MonoBehaviour
 	public GameObject BulletPrefab;
 	private AudioSource ShootingFX;
 	private Transform bulletSpawn;
+	private float nextFire;
 	
 
 	// Use this for initialization
@@ -22,10 +23,10 @@ public class ShootingController : MonoBehaviour
 	void Update ()
 	{
 		// Fires only while the spawn point's root object is still named Player.
-		if (CrossPlatformInputManager.GetButtonDown ("Fire1") && bulletSpawn.root.name == "Player") {
+		if (CrossPlatformInputManager.GetButtonDown ("Fire1") && bulletSpawn.root.name == "Player" && Time.time >= nextFire) {
 			HeavyWeaponShooting ();
+			StartCoroutine (HeavyWeaponCooldown ());
 		}
-		StartCoroutine (HeavyWeaponCooldown ());
 	}
 
 	public void HeavyWeaponShooting ()
@@ -37,6 +38,8 @@ public class ShootingController : MonoBehaviour
 
 	IEnumerator HeavyWeaponCooldown ()
 	{
+		// No shot until the three seconds are over.
+		nextFire = Time.time + 3f;
 		yield return new WaitForSeconds (3f);
 	}
 }

@@ -76,8 +76,7 @@ public class SniperShootingController : MonoBehaviour
 				ClipMeter.fillAmount = ClipAmount * FillSave;
 			}
 		}
-		// Runs after the reload, so taking the last spares also plays this sound.
-		if (AmmoMeter == 0 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
+		else if (AmmoMeter == 0 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
 			EmptyGunFX.Play ();
 		}
 		if (CrossPlatformInputManager.GetButtonDown ("Fire1")) {

@@ -197,11 +197,13 @@ public class EnemyTests : SceneTest
 		Step();
 		Assert.Equal(new Color32(174, 112, 112, 255), bar.color);
 		Assert.False(explosion.isPlaying);
+		// Two killing hits in one step: one death.
+		Box(Obj("Heavy", tag: "Heavy Projectile"));
 		Box(Obj("Heavy", tag: "Heavy Projectile"));
 		Step(2);
 		Assert.True(explosion.isPlaying);
 		Assert.False(foe);
-		Assert.True(GameObject.Find("Wreck(Clone)"));
+		Assert.Equal(1, Count("Wreck(Clone)"));
 		Assert.Equal(1, SurvivalModeRules.CurrentScore);
 	}
 

@@ -36,11 +36,13 @@ public class LevelTests : SceneTest
 	}
 
 	[Fact]
-	public void NextLevelLoadsTheFollowingLevelForAnything()
+	public void NextLevelLoadsTheFollowingLevelForThePlayerOnly()
 	{
 		var volume = Volume<NextLevel>();
 		Application.loadedLevel = 2;
 		Move(Walker("Crate"), volume);
+		Assert.Null(Application.requestedLevel);
+		Move(Walker("Player"), volume);
 		Assert.Equal("3", Application.requestedLevel);
 	}
 

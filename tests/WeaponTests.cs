@@ -86,6 +86,11 @@ public class WeaponTests : SceneTest
 		Press("Fire1");
 		Assert.Equal(new Vector3(0, 1, 2), GameObject.Find("Shot(Clone)").transform.position);
 		Assert.True(Playing("cannon sound"));
+		Press("Fire1");
+		Assert.Equal(1, Count("Shot(Clone)"));
+		Step(12);
+		Press("Fire1");
+		Assert.Equal(2, Count("Shot(Clone)"));
 	}
 
 	[Theory]
