@@ -13,7 +13,7 @@ public class HeavyShootingController : MonoBehaviour
 	private Transform self;
 
 	private string AmmoHUDFormat = "{000}";
-	private float FillSave = 0.25f;
+	private float FillPerRound = 0.25f;
 
 	public GameObject BulletPrefab;
 	private AudioSource ShootingFX;
@@ -55,7 +55,7 @@ public class HeavyShootingController : MonoBehaviour
 		AmmoHUD.text = AmmoHUDFormat;
 
 		// Four rounds at 0.25 fill the meter: 4 * 0.25 = 1.0.
-		ClipMeter.fillAmount = ClipAmount * FillSave;
+		ClipMeter.fillAmount = ClipAmount * FillPerRound;
 
 		if (AmmoMeter < 0) {
 			AmmoMeter = 0;
@@ -72,7 +72,7 @@ public class HeavyShootingController : MonoBehaviour
 			while (ClipAmount < 4 && AmmoMeter > 0) {
 				ClipAmount += 1;
 				AmmoMeter -= 1;
-				ClipMeter.fillAmount = ClipAmount * FillSave;
+				ClipMeter.fillAmount = ClipAmount * FillPerRound;
 			}
 		}
 		else if (AmmoMeter == 0 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
@@ -93,15 +93,14 @@ public class HeavyShootingController : MonoBehaviour
 
 	public void HeavyWeaponShooting ()
 	{
-		// 0 + FillSave - FillSave evaluates to 0, so this tests fillAmount > 0.
-		if (ClipMeter.fillAmount > 0 + FillSave - FillSave) {
+		if (ClipMeter.fillAmount > 0) {
 			ShootingFX.Play ();
 
 			Instantiate (BulletPrefab, bulletSpawn.position, bulletSpawn.rotation); 
-			ClipMeter.fillAmount -= FillSave;
+			ClipMeter.fillAmount -= FillPerRound;
 			ClipAmount -= 1;
 		}
-		if (ClipMeter.fillAmount == 0 + FillSave - FillSave) {
+		if (ClipMeter.fillAmount == 0) {
 			EmptyGunFX.Play ();
 		}
 	}

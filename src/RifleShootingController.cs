@@ -13,7 +13,7 @@ public class RifleShootingController : MonoBehaviour
 	private Transform self;
 
 	private string AmmoHUDFormat = "{000}";
-	private float FillSave = 0.05f;
+	private float FillPerRound = 0.05f;
 
 	public GameObject BulletPrefab;
 	private AudioSource ShootingFX;
@@ -57,7 +57,7 @@ public class RifleShootingController : MonoBehaviour
 		AmmoHUD.text = AmmoHUDFormat;
 
 		// Twenty rounds at 0.05 fill the meter: 20 * 0.05 = 1.0.
-		ClipMeter.fillAmount = ClipAmount * FillSave;
+		ClipMeter.fillAmount = ClipAmount * FillPerRound;
 
 		if (AmmoMeter < 0) {
 			AmmoMeter = 0;
@@ -74,7 +74,7 @@ public class RifleShootingController : MonoBehaviour
 			while (ClipAmount < 20 && AmmoMeter > 0) {
 				ClipAmount += 1;
 				AmmoMeter -= 1;
-				ClipMeter.fillAmount = ClipAmount * FillSave;
+				ClipMeter.fillAmount = ClipAmount * FillPerRound;
 			}
 		}
 		else if (AmmoMeter == 0 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
@@ -96,15 +96,14 @@ public class RifleShootingController : MonoBehaviour
 
 	public void HeavyWeaponShooting ()
 	{
-		// 0 + FillSave - FillSave evaluates to 0, so this tests fillAmount > 0.
-		if (ClipMeter.fillAmount > 0 + FillSave - FillSave) {
+		if (ClipMeter.fillAmount > 0) {
 			ShootingFX.Play ();
 			
 			Instantiate (BulletPrefab, bulletSpawn.position, bulletSpawn.rotation); 
-			ClipMeter.fillAmount -= FillSave;
+			ClipMeter.fillAmount -= FillPerRound;
 			ClipAmount -= 1;
 		}
-		if (ClipMeter.fillAmount == 0 + FillSave - FillSave) {
+		if (ClipMeter.fillAmount == 0) {
 			EmptyGunFX.Play ();
 		}
 	}

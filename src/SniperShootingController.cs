@@ -13,7 +13,7 @@ public class SniperShootingController : MonoBehaviour
 	private Transform self;
 
 	private string AmmoHUDFormat = "{000}";
-	private float FillSave = 0.166f;
+	private float FillPerRound = 0.166f;
 
 	public GameObject BulletPrefab;
 	private AudioSource ShootingFX;
@@ -56,7 +56,7 @@ public class SniperShootingController : MonoBehaviour
 
 		// Six rounds at 0.166 give 6 * 0.166 = 0.996, so a full clip leaves the meter just short
 		// of 1.
-		ClipMeter.fillAmount = ClipAmount * FillSave;
+		ClipMeter.fillAmount = ClipAmount * FillPerRound;
 		
 		if (AmmoMeter < 0) {
 			AmmoMeter = 0;
@@ -73,7 +73,7 @@ public class SniperShootingController : MonoBehaviour
 			while (ClipAmount < 6 && AmmoMeter > 0) {
 				ClipAmount += 1;
 				AmmoMeter -= 1;
-				ClipMeter.fillAmount = ClipAmount * FillSave;
+				ClipMeter.fillAmount = ClipAmount * FillPerRound;
 			}
 		}
 		else if (AmmoMeter == 0 && CrossPlatformInputManager.GetButtonDown ("Reload")) {
@@ -93,15 +93,14 @@ public class SniperShootingController : MonoBehaviour
 	
 	public void HeavyWeaponShooting ()
 	{
-		// 0 + FillSave - FillSave evaluates to 0, so this tests fillAmount > 0.
-		if (ClipMeter.fillAmount > 0 + FillSave - FillSave) {
+		if (ClipMeter.fillAmount > 0) {
 			ShootingFX.Play ();
 			
 			Instantiate (BulletPrefab, bulletSpawn.position, bulletSpawn.rotation); 
-			ClipMeter.fillAmount -= FillSave;
+			ClipMeter.fillAmount -= FillPerRound;
 			ClipAmount -= 1;
 		}
-		if (ClipMeter.fillAmount == 0 + FillSave - FillSave) {
+		if (ClipMeter.fillAmount == 0) {
 			EmptyGunFX.Play ();
 		}
 	}
