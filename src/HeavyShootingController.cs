@@ -12,7 +12,6 @@ public class HeavyShootingController : MonoBehaviour
 	private FirstPersonController PlayerController;
 	private Transform self;
 
-	private string AmmoHUDFormat = "{000}";
 	private float FillPerRound = 0.25f;
 
 	public GameObject BulletPrefab;
@@ -51,8 +50,7 @@ public class HeavyShootingController : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		AmmoHUDFormat = AmmoMeter.ToString ();
-		AmmoHUD.text = AmmoHUDFormat;
+		AmmoHUD.text = AmmoMeter.ToString ();
 
 		// Four rounds at 0.25 fill the meter: 4 * 0.25 = 1.0.
 		ClipMeter.fillAmount = ClipAmount * FillPerRound;

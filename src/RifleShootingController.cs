@@ -12,7 +12,6 @@ public class RifleShootingController : MonoBehaviour
 	private FirstPersonController PlayerController;
 	private Transform self;
 
-	private string AmmoHUDFormat = "{000}";
 	private float FillPerRound = 0.05f;
 
 	public GameObject BulletPrefab;
@@ -53,8 +52,7 @@ public class RifleShootingController : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		AmmoHUDFormat = AmmoMeter.ToString ();
-		AmmoHUD.text = AmmoHUDFormat;
+		AmmoHUD.text = AmmoMeter.ToString ();
 
 		// Twenty rounds at 0.05 fill the meter: 20 * 0.05 = 1.0.
 		ClipMeter.fillAmount = ClipAmount * FillPerRound;

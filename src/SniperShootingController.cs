@@ -12,7 +12,6 @@ public class SniperShootingController : MonoBehaviour
 	private FirstPersonController PlayerController;
 	private Transform self;
 
-	private string AmmoHUDFormat = "{000}";
 	private float FillPerRound = 0.166f;
 
 	public GameObject BulletPrefab;
@@ -51,8 +50,7 @@ public class SniperShootingController : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		AmmoHUDFormat = AmmoMeter.ToString ();
-		AmmoHUD.text = AmmoHUDFormat;
+		AmmoHUD.text = AmmoMeter.ToString ();
 
 		// Six rounds at 0.166 give 6 * 0.166 = 0.996, so a full clip leaves the meter just short
 		// of 1.

@@ -4,9 +4,8 @@ using UnityEngine.UI;
 public class UpdateSDSlider : MonoBehaviour {
 
 	void Update () {
-		float shadowDistValue = QualitySettings.shadowDistance;
 		// Copies the current shadow distance into the slider every frame, so it follows changes
 		// made elsewhere.
-		GetComponent<Slider>().value = shadowDistValue;
+		GetComponent<Slider>().value = QualitySettings.shadowDistance;
 	}
 }

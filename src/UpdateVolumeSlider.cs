@@ -4,8 +4,7 @@ using UnityEngine.UI;
 public class UpdateVolumeSlider : MonoBehaviour {
 	
 	void Update () {
-		float volume = AudioListener.volume;
 		// Keeps the slider at the global listener volume, which runs from 0 to 1.
-		GetComponent<Slider>().value = volume;
+		GetComponent<Slider>().value = AudioListener.volume;
 	}
 }

@@ -3,16 +3,12 @@ using UnityEngine.UI;
 
 public class VolumeMeter : MonoBehaviour {
 
-	Text GetVolume;
-	float CurrentVolume;	
-	string MeterFormat = "{0}";
+	Text VolumeText;
 	
 	public void Update(){
-		GetVolume = GetComponent <Text>();
+		VolumeText = GetComponent <Text>();
 		// Shown as a percentage; for example, a volume of 0.5 displays as 50.
-		CurrentVolume = AudioListener.volume*100;
-		MeterFormat = CurrentVolume.ToString ();
-		GetVolume.text = MeterFormat;
+		VolumeText.text = (AudioListener.volume*100).ToString ();
 
 	}
 }
