@@ -10,7 +10,6 @@ using UnityEngine;
 public class AdvancedAI : MonoBehaviour
 {
     public UnityEngine.NavMeshAgent agent;
-    private int ThisEnemyHealth;
 
     public ScoutWeapon ScoutGun;
 
@@ -34,7 +33,7 @@ public class AdvancedAI : MonoBehaviour
 
     //Auto determine which enemy type it is
     private EnemyType? Shooter;
-    private EnemyType? Kamizake;
+    private EnemyType? Kamikaze;
     private EnemyType? BloodSucker;
 
     //Distances and various other characteristics set for enemy
@@ -195,8 +194,8 @@ public class AdvancedAI : MonoBehaviour
                     }
                 case (EnemyType.Kamikaze):
                     {
-                        Kamizake = EnemyType.Kamikaze;
-                        KamizazeEnemyType();
+                        Kamikaze = EnemyType.Kamikaze;
+                        KamikazeEnemyType();
                         break;
                     }
                 case (EnemyType.BloodSucker):
@@ -259,9 +258,9 @@ public class AdvancedAI : MonoBehaviour
         {
             ShooterEnemyType();
         }
-        if (Kamizake == EnemyType.Kamikaze)
+        if (Kamikaze == EnemyType.Kamikaze)
         {
-            KamizazeEnemyType();
+            KamikazeEnemyType();
         }
         if (BloodSucker == EnemyType.BloodSucker)
         {
@@ -285,9 +284,9 @@ public class AdvancedAI : MonoBehaviour
     void ShooterEnemyType()
     {
         //What the shooter can do damage with for Health Decrease
-        ThisEnemyHealth = GetComponent<EnemyHealth>().RifleHealthDamage = 10;
-        ThisEnemyHealth = GetComponent<EnemyHealth>().SniperHealthDamage = 20;
-        ThisEnemyHealth = GetComponent<EnemyHealth>().HeavyHealthDamage = 40;
+        GetComponent<EnemyHealth>().RifleHealthDamage = 10;
+        GetComponent<EnemyHealth>().SniperHealthDamage = 20;
+        GetComponent<EnemyHealth>().HeavyHealthDamage = 40;
 
         //What the shooter wants to do if close to player and in what order
         if (Target != null)
@@ -309,13 +308,13 @@ public class AdvancedAI : MonoBehaviour
         }
     }
 
-    //Kamizake Enemy Type
-    void KamizazeEnemyType()
+    //Kamikaze Enemy Type
+    void KamikazeEnemyType()
     {
         //What the shooter can do damage with for Health Decrease
-        ThisEnemyHealth = GetComponent<EnemyHealth>().RifleHealthDamage = 10;
-        ThisEnemyHealth = GetComponent<EnemyHealth>().SniperHealthDamage = 20;
-        ThisEnemyHealth = GetComponent<EnemyHealth>().HeavyHealthDamage = 40;
+        GetComponent<EnemyHealth>().RifleHealthDamage = 10;
+        GetComponent<EnemyHealth>().SniperHealthDamage = 20;
+        GetComponent<EnemyHealth>().HeavyHealthDamage = 40;
 
         //Check if the turret script is there to begin with
         if (transform.FindChild("BODY").FindChild("TURRET"))
@@ -353,9 +352,9 @@ public class AdvancedAI : MonoBehaviour
     void BloodSuckerEnemyType()
     {
         //What the shooter can do damage with for Health Decrease
-        ThisEnemyHealth = GetComponent<EnemyHealth>().RifleHealthDamage = 20;
-        ThisEnemyHealth = GetComponent<EnemyHealth>().SniperHealthDamage = 50;
-        ThisEnemyHealth = GetComponent<EnemyHealth>().HeavyHealthDamage = 100;
+        GetComponent<EnemyHealth>().RifleHealthDamage = 20;
+        GetComponent<EnemyHealth>().SniperHealthDamage = 50;
+        GetComponent<EnemyHealth>().HeavyHealthDamage = 100;
 
         //Check if the turret script is there to begin with
         if (transform.FindChild("BODY").FindChild("TURRET"))
