@@ -23,7 +23,6 @@ public class EnemyHealth : MonoBehaviour
     private Transform explosion;
     public int BlastDetectionRadius;
 
-    private int SurvivalScore;
     //Set once the death branch has run
     private bool dead;
 
@@ -92,7 +91,7 @@ public class EnemyHealth : MonoBehaviour
             if (GameObject.Find("SurvivalModeUI"))
             {
                 // Score is only counted while a SurvivalModeUI object exists in the scene.
-                SurvivalScore = SurvivalModeRules.CurrentScore += 1;
+                SurvivalModeRules.CurrentScore += 1;
             }
             //Destory the enemy 
             GameObject.Find("Enemy Explosion").GetComponent<AudioSource>().Play();
