@@ -68,9 +68,9 @@ public class EnemyHealth : MonoBehaviour
         EnemyCurHealth += healthIncrease;
 
         //Fix the health color and max value
-        if (EnemyCurHealth > 100.0f)
+        if (EnemyCurHealth > EnemyMaxHealth)
         {
-            EnemyCurHealth = 100.0f;
+            EnemyCurHealth = EnemyMaxHealth;
         }
         // Later checks override earlier ones: 75 gives green, 40 yellow, 20 red.
         if (EnemyCurHealth > 50.0f)

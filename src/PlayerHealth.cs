@@ -66,8 +66,8 @@ public class PlayerHealth : MonoBehaviour {
 
 		// Only the upper bound is clamped, so health can drop below zero before the reload
 		// happens.
-		if(CurHealth > 100 ){
-			CurHealth = 100;
+		if(CurHealth > MaxHealth ){
+			CurHealth = MaxHealth;
 		}
 
 		//Set Colours		
