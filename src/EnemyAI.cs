@@ -30,8 +30,7 @@ public class EnemyAI : MonoBehaviour
     public void Start()
     {
         // An object tagged "Player" must exist at Start, or target stays unset.
-        GameObject go = GameObject.FindGameObjectWithTag("Player");
-        target = go.transform;
+        target = GameObject.FindGameObjectWithTag("Player").transform;
     }
 
     public void Attack()
@@ -44,8 +43,7 @@ public class EnemyAI : MonoBehaviour
         {
             // This looks the player up by name, not by tag, so the object must be called "Player"
             // for the target to be reacquired.
-            GameObject go = GameObject.Find("Player");
-            target = go.transform;
+            target = GameObject.Find("Player").transform;
         }
 
         //direction to target
@@ -58,9 +56,8 @@ public class EnemyAI : MonoBehaviour
         // so only hits in front count.
         if (dist < AttackDistance && forwardAngle > 0f)
         {
-            PlayerHealth ph = (PlayerHealth)target.gameObject.GetComponent("PlayerHealth");
             // Each strike deals 10 damage.
-            ph.AddjustCurrentHealth(10, 0);
+            target.gameObject.GetComponent<PlayerHealth>().AddjustCurrentHealth(10, 0);
         }
     }
 

@@ -38,8 +38,7 @@ public class kamikaze : MonoBehaviour {
 		//we find a player target to kill
 		
 		if(GameObject.Find("Player")){
-			GameObject go = GameObject.Find("Player");
-			target = go;
+			target = GameObject.Find("Player");
 		}
 		
 		float distance = Vector3.Distance(target.transform.position, transform.position);
@@ -50,8 +49,7 @@ public class kamikaze : MonoBehaviour {
 		if(distance< 2.5f && direction > 0)
 		{
 			
-			PlayerHealth tc = (PlayerHealth)target.GetComponent("PlayerHealth");
-			tc.AddjustCurrentHealth(50,0);
+			target.GetComponent<PlayerHealth>().AddjustCurrentHealth(50,0);
 			Destroy(gameObject);
 			
 		}
