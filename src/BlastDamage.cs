@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class BlastDamage : MonoBehaviour
 {
-	private EnemyHealth damage;
 	public int BlastRadius;
 
 	void OnTriggerEnter (Collider other)
@@ -10,8 +9,7 @@ public class BlastDamage : MonoBehaviour
 		// Distance is measured between object centres, so entering the trigger alone does not
 		// guarantee a hit.
 		if (other.gameObject.tag == "Enemy" && Vector3.Distance (other.transform.position, this.transform.position) < BlastRadius) {
-			damage = other.GetComponent<EnemyHealth> ();
-			damage.AddjustCurrentHealthEnemy (10, 0);
+			other.GetComponent<EnemyHealth> ().AddjustCurrentHealthEnemy (10, 0);
 			
 			Debug.Log ("The blast just hit " + other.gameObject.name + " real hard");
 		}
